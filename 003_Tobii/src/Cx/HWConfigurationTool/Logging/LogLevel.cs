@@ -1,0 +1,12 @@
+namespace Tobii.Cx.HWConfigurationTool.Logging
+{
+	public enum LogLevel
+	{
+        None,
+        Fatal,
+        Error,
+        Warn,
+        Info,
+        Debug
+    }
+}
