@@ -2075,13 +2075,13 @@ namespace Tobii.Cx.Client
     }
 
     /// <summary>
-    /// Stores the short mode value that ExternalPowerMode returns and raises PropertyChanged under
-    /// the name given below.
+    /// Stores the short mode value that ExternalPowerMode returns and raises PropertyChanged for
+    /// ExternalPowerMode.
     /// </summary>
     private void HandleExternalPowerEnabledCompleted(ExternalPowerEventArgs e)
     {
       _externalPowerMode = e.Value;
-      OnPropertyChanged("ExternalPowerEnabled");
+      OnPropertyChanged("ExternalPowerMode");
     }
 
     /// <summary>

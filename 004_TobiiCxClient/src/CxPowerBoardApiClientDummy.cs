@@ -61,6 +61,10 @@ namespace Tobii.Cx.Client {
         private int _speakerOperationAllow;
         private ThermalManagementMode _thermalManagementMode;
         private bool _audioInverted;
+        private int _fanOnTemperaturePortable = 45;
+        private int _fanOffTemperaturePortable = 40;
+        private int _fanOnTemperatureMounted = 45;
+        private int _fanOffTemperatureMounted = 40;
 
 
         private int _portableModeHighTemperatureTimeElapsed;
@@ -93,7 +97,7 @@ namespace Tobii.Cx.Client {
 
 
         public HwModules GetAvailableModules() {    
-            return (HwModules.GsmGpsModule | HwModules.WLanBlueToothModule | HwModules.TiraModule);
+            return (HwModules.HasGsm | HwModules.HasGps | HwModules.HasWlan | HwModules.HasBlueTooth | HwModules.HasTira);
         }
 
 
@@ -112,105 +116,107 @@ namespace Tobii.Cx.Client {
 
 
         public void SetRgbLedValue(RgbLedId led, RgbLedState value) {
-            if ((led & RgbLedId.Left) > 0)
+            if ((led & RgbLedId.LeftLed) > 0) {
                 _leftLedState = value;
+                FireCompletion(PowerBoardEvent.PowerBoardEvent_LedA);
+            }
 
-            if ((led & RgbLedId.Right) > 0)
+            if ((led & RgbLedId.RightLed) > 0) {
                 _rightLedState = value;
-
-            FireCompletion(PowerBoardEvent.RgbLedValueCommandId);
+                FireCompletion(PowerBoardEvent.PowerBoardEvent_LedB);
+            }
         }
 
 
         public void SetLcdBacklight(LcdBacklightLevel level) {
             _lcdBacklightLevel = level;
-            FireCompletion(PowerBoardEvent.LcdBacklightCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_TuneBacklight);
         }
 
 
         public void SetLcdBacklightLevelParameters(LcdBacklightLevelParameters parameters) {
             _lcdBacklightCfg = parameters;
-            FireCompletion(PowerBoardEvent.LcdBacklightParametersCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_TuneBacklightConfig);
         }
 
 
         public void SetLcdMode(LcdMode mode) {
             _lcdMode = mode;
-            FireCompletion(PowerBoardEvent.LcdModeCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_LcdMode);
         }
 
 
         public void SetLcdSuspendAllowed(bool allowed)
         {
             _lcdSuspendAllowed = allowed;
-            FireCompletion(PowerBoardEvent.LcdSuspendAllowedCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_LcdSuspendAllowed);
         }
 
 
         public void SetAudioChannel(AudioChannel channel) {
             _audioChannel = channel;
-            FireCompletion(PowerBoardEvent.AudioChannelCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_AudioChannel);
         }
 
 
         public void SetHeadPhoneOutputEnabled(bool enabled) {
             _headphoneOutputEnabled = enabled;
-            FireCompletion(PowerBoardEvent.HeadPhoneOutputEnabledCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_Headphone);
         }
 
 
         public void SetBlueToothEnabled(bool enabled) {
             _blueToothEnabled = enabled;
-            FireCompletion(PowerBoardEvent.BlueToothEnabledCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_BlueTooth);
         }
 
 
         public void SetGpsEnabled(bool enabled) {
             _gpsEnabled = enabled;
-            FireCompletion(PowerBoardEvent.GpsEnabledCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_Gps);
         }
 
 
         public void SetTiraEnabled(bool enabled) {
             _tiraEnabled = enabled;
-            FireCompletion(PowerBoardEvent.TiraEnabledCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_Tira);
         }
 
 
         public void SetJoystickEnabled(bool enabled) {
             _joystickEnabled = enabled;
-            FireCompletion(PowerBoardEvent.JoystickEnabledCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_Joystick);
         }
 
 
         public void SetWLanRfEnabled(bool enabled) {
             _wLanEnabled = enabled;
 			Console.WriteLine("Set wlan " + enabled);
-            FireCompletion(PowerBoardEvent.WLanRfEnabledCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_Wlan);
         }
 
 
         public void SetPowerSwitchRoute(PowerSwitchRouting routing) {
             _pwrSwRouting = routing;
-            FireCompletion(PowerBoardEvent.PowerSwitchRouteCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_PowerSwitchRouting);
         }
 
 
         public void SetFanMode(FanMode mode) {
             _fanMode = mode;
-            FireCompletion(PowerBoardEvent.FanModeCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_FanMode);
         }
 
 
         public void SetButtonBacklight(bool enabled) {
             _buttonBacklightEnabled = enabled;
-            FireCompletion(PowerBoardEvent.ButtonBacklightCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_LightButton);
         }
 
 
         public void SetTouchScreenEnabled(bool enabled) {
             _touchScreenEnabled = enabled;
-            FireCompletion(PowerBoardEvent.TouchScreenEnabledCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_TouchScreen);
         }
 
 
@@ -252,23 +258,23 @@ namespace Tobii.Cx.Client {
                 SetBlueToothEnabled(_blueToothPriorToFlightMode);
             }
             _flightModeEnabled = enabled;
-            FireCompletion(PowerBoardEvent.FlightModeEnabledCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_FlightMode);
         }
 
 
         public void SetGsmEnabled(bool enabled) {
             _gsmEnabled = enabled;
-            FireCompletion(PowerBoardEvent.GsmEnabledCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_Gsm);
         }
 
 
         public void GsmIgnite() {
-            FireCompletion(PowerBoardEvent.GsmIgniteCommandId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_GsmIgnite);
         }
 
 
         public void ReadAndClearPowerMeter() {
-            FireCompletion(PowerBoardEvent.PowerMeterResetCompleteRequestId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_PowerMeterClear);
         }
 
 
@@ -279,7 +285,7 @@ namespace Tobii.Cx.Client {
 
         public void SetExternalPowerEnabled(short mode) {
             _externalPowerEnabled = mode;
-            FireCompletion(PowerBoardEvent.ExternalPowerEnabledId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_ExternalPower);
         }
 
 
@@ -296,188 +302,193 @@ namespace Tobii.Cx.Client {
 
         public void SetMountedModeAllow(int value, bool permanent) {
             _mountedModeAllow = value;
-            FireCompletion(PowerBoardEvent.MountedModeAllowId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_MountedModeAllow);
         }
 
 
         public void SetSpeakerOperationAllow(int value, bool permanent) {
             _speakerOperationAllow = value;
-            FireCompletion(PowerBoardEvent.SpeakerOperationAllowId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_SpeakerOperationAllow);
         }
 
 
         private void FireCompletionAsync(PowerBoardEvent id) {
             try {
                 switch (id) {
-                    case PowerBoardEvent.RgbLedValueCommandId:
-                        FireRgbLedValueCompleted(RgbLedId.Left | RgbLedId.Right);
+                    case PowerBoardEvent.PowerBoardEvent_LedA:
+                        FireRgbLedValueCompleted(RgbLedId.LeftLed);
                         break;
 
-                    case PowerBoardEvent.LcdBacklightCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_LedB:
+                        FireRgbLedValueCompleted(RgbLedId.RightLed);
+                        break;
+
+                    case PowerBoardEvent.PowerBoardEvent_TuneBacklight:
                         FireLcdBacklightCompleted();
                         break;
 
-                    case PowerBoardEvent.LcdBacklightParametersCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_TuneBacklightConfig:
                         FireLcdBacklightParametersCompleted();
                         break;
 
-                    case PowerBoardEvent.LcdModeCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_LcdMode:
                         FireLcdModeCompleted();
                         break;
 
-                    case PowerBoardEvent.AudioChannelCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_AudioChannel:
                         FireAudioChannelCompleted();
                         break;
 
-                    case PowerBoardEvent.FlightModeEnabledCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_FlightMode:
                         FireFlightModeEnabledCompleted();
                         break;
 
-                    case PowerBoardEvent.GsmEnabledCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_Gsm:
                         FireGsmEnabledCompleted();
                         break;
 
-                    case PowerBoardEvent.BlueToothEnabledCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_BlueTooth:
                         FireBlueToothEnabledCompleted();
                         break;
 
-                    case PowerBoardEvent.GpsEnabledCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_Gps:
                         FireGpsEnabledCompleted();
                         break;
 
-                    case PowerBoardEvent.TiraEnabledCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_Tira:
                         FireTiraEnabledCompleted();
                         break;
 
-                    case PowerBoardEvent.JoystickEnabledCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_Joystick:
                         FireJoystickEnabledCompleted();
                         break;
 
-                    case PowerBoardEvent.WLanRfEnabledCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_Wlan:
                         FireWLanRfEnabledCompleted();
                         break;
 
-                    case PowerBoardEvent.PowerSwitchRouteCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_PowerSwitchRouting:
                         FirePowerSwithRouteCompleted();
                         break;
 
-                    case PowerBoardEvent.HeadPhoneOutputEnabledCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_Headphone:
                         FireHeadPhoneOutputEnabledCompleted();
                         break;
 
-                    case PowerBoardEvent.LcdSuspendAllowedCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_LcdSuspendAllowed:
                         FireLcdSuspendAllowedCompleted();
                         break;
 
-                    case PowerBoardEvent.FanModeCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_FanMode:
                         FireFanModeCompleted();
                         break;
 
-                    case PowerBoardEvent.ButtonBacklightCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_LightButton:
                         FireButtonBacklightCompleted();
                         break;
 
-                    case PowerBoardEvent.TouchScreenEnabledCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_TouchScreen:
                         FireTouchScreenEnabledCompleted();
                         break;
 
-                    case PowerBoardEvent.BoardTemperatureId:
+                    case PowerBoardEvent.PowerBoardEvent_Temperature:
                         FireTemperatureCompleted();
                         break;
 
-                    case PowerBoardEvent.Ps12VId:
+                    case PowerBoardEvent.PowerBoardEvent_Voltage12V:
                         FireVoltage12VCompleted();
                         break;
 
-                    case PowerBoardEvent.Ps5VId:
+                    case PowerBoardEvent.PowerBoardEvent_Voltage5V:
                         FireVoltage5VCompleted();
                         break;
 
-                    case PowerBoardEvent.UnitTypeId:
+                    case PowerBoardEvent.PowerBoardEvent_UnitType:
                         FireUnitTypeCompleted();
                         break;
 
-                    case PowerBoardEvent.FwVersionId:
+                    case PowerBoardEvent.PowerBoardEvent_FwVersion:
                         FireFirmwareVersionCompleted();
                         break;
 
-                    case PowerBoardEvent.SerialNumberId:
+                    case PowerBoardEvent.PowerBoardEvent_SerialNumber:
                         FireSerialNumberCompleted();
                         break;
 
-                    case PowerBoardEvent.CurrentConsumptionId:
+                    case PowerBoardEvent.PowerBoardEvent_CurrentConsumption:
                         FireCurrentConsumptionCompleted();
                         break;
 
-                    case PowerBoardEvent.PowerConsumptionId:
+                    case PowerBoardEvent.PowerBoardEvent_PowerConsumption:
                         FirePowerConsumptionCompleted();
                         break;
 
-                    case PowerBoardEvent.FanSpeedId:
+                    case PowerBoardEvent.PowerBoardEvent_FanSpeed:
                         FireFanSpeedCompleted();
                         break;
 
-                    case PowerBoardEvent.LightSensorId:
+                    case PowerBoardEvent.PowerBoardEvent_LightSensor:
                         FireLightSensorCompleted();
                         break;
 
-                    case PowerBoardEvent.PowerMeterId:
-                        FirePowerMeterCompleted();
+                    case PowerBoardEvent.PowerBoardEvent_PowerMeter:
+                    case PowerBoardEvent.PowerBoardEvent_PowerMeterClear:
+                        FirePowerMeterCompleted(id);
                         break;
 
-                    case PowerBoardEvent.SupplyVoltageId:
+                    case PowerBoardEvent.PowerBoardEvent_SupplyVoltage:
                         FireSupplyVoltageCompleted();
                         break;
 
-                    case PowerBoardEvent.FanControlTemperatureId:
+                    case PowerBoardEvent.PowerBoardEvent_FanControlTemperatures:
                         FireFanControlTemperatureCompleted();
                         break;
 
-                    case PowerBoardEvent.AudioLoopbackActiveId:
+                    case PowerBoardEvent.PowerBoardEvent_AudioLoopbackActive:
                         FireAudioLoopbackActiveCompleted();
                         break;
 
-                    case PowerBoardEvent.MountedModeAllowId:
+                    case PowerBoardEvent.PowerBoardEvent_MountedModeAllow:
                         FireMountedModeAllowCompleted();
                         break;
 
-                    case PowerBoardEvent.SpeakerOperationAllowId:
+                    case PowerBoardEvent.PowerBoardEvent_SpeakerOperationAllow:
                         FireSpeakerOperationAllowCompleted();
                         break;
 
-                    case PowerBoardEvent.ThermalManagementModeId:
+                    case PowerBoardEvent.PowerBoardEvent_ThermalManagementMode:
                         FireThermalManagementModeCompleted();
                         break;
 
-                    case PowerBoardEvent.ShutdownTemperatureLimitsId:
+                    case PowerBoardEvent.PowerBoardEvent_ShutdownTemperatureLimits:
                         FireShutdownTemperatureLimitsCompleted();
                         break;
 
-                    case PowerBoardEvent.FanSlopeId:
+                    case PowerBoardEvent.PowerBoardEvent_FanSlope:
                         FireFanSlopeCompleted();
                         break;
                     
-                    case PowerBoardEvent.AudioInvertedId:
+                    case PowerBoardEvent.PowerBoardEvent_AudioInverted:
                         FireAudioInvertedCompleted();
                         break;
 
-                    case PowerBoardEvent.PortableModeHighTemperatureTimeElapsedId:
+                    case PowerBoardEvent.PowerBoardEvent_PortableModeHighTemperatureTimeElapsed:
                         PortableModeHighTemperatureTimeElapsedCompleted();
                         break;
 
-                    case PowerBoardEvent.GsmIgniteCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_GsmIgnite:
                         FireGsmIgniteCompleted();
                         break;
 
-                    case PowerBoardEvent.GsmKillCommandId:
+                    case PowerBoardEvent.PowerBoardEvent_GsmKill:
                         FireGsmKillCompleted();
                         break;
 
-                    case PowerBoardEvent.ExternalPowerEnabledId:
+                    case PowerBoardEvent.PowerBoardEvent_ExternalPower:
                         FireExteralPowerEnabledCompleted();
                         break;
 
-                    case PowerBoardEvent.FirmwareUpgradeId:
+                    case PowerBoardEvent.PowerBoardEvent_FirmwareUpgradeLine:
                         FireFirmwareUpgradeCompleted();
                         break;
 
@@ -487,7 +498,6 @@ namespace Tobii.Cx.Client {
                     case PowerBoardEvent.WriteEPromCommandId:
                     case PowerBoardEvent.WdtIndicationId:
                     case PowerBoardEvent.GsmSimLockedId:
-                    case PowerBoardEvent.PowerMeterResetCompleteRequestId:
                     case PowerBoardEvent.PowerButtonSenseEnabledId:
                     case PowerBoardEvent.PushResetButtonId:
                     case PowerBoardEvent.NoEventId:
@@ -515,16 +525,16 @@ namespace Tobii.Cx.Client {
 
         private void FireRgbLedValueCompleted(RgbLedId id) {
             RgbLedEventArgs args = null;
-            if ((id & RgbLedId.Left) > 0)
+            if ((id & RgbLedId.LeftLed) > 0)
                 args = new RgbLedEventArgs(
-                    PowerBoardEvent.RgbLedValueCommandId, 
+                    PowerBoardEvent.PowerBoardEvent_LedA, 
                     true,
                     id, 
                     _leftLedState);
 
-            if ((id & RgbLedId.Right) > 0)
+            if ((id & RgbLedId.RightLed) > 0)
                 args = new RgbLedEventArgs(
-                    PowerBoardEvent.RgbLedValueCommandId, 
+                    PowerBoardEvent.PowerBoardEvent_LedB, 
                     true, 
                     id, 
                     _rightLedState);
@@ -536,7 +546,7 @@ namespace Tobii.Cx.Client {
 
         private void FireLcdBacklightCompleted() {
             var args = new LcdBacklightLevelEventArgs(
-                PowerBoardEvent.LcdBacklightCommandId,
+                PowerBoardEvent.PowerBoardEvent_TuneBacklight,
                 true,
                 _lcdBacklightLevel);
             if (_subscribed)
@@ -546,7 +556,7 @@ namespace Tobii.Cx.Client {
 
         private void FireLcdBacklightParametersCompleted() {
             var args = new LcdBacklightLevelParametersEventArgs(
-                PowerBoardEvent.LcdBacklightParametersCommandId,
+                PowerBoardEvent.PowerBoardEvent_TuneBacklightConfig,
                 true,
                 _lcdBacklightCfg);
             if (_subscribed)
@@ -556,7 +566,7 @@ namespace Tobii.Cx.Client {
 
         private void FireLcdModeCompleted() {
             var args = new LcdModeEventArgs(
-                PowerBoardEvent.LcdModeCommandId,
+                PowerBoardEvent.PowerBoardEvent_LcdMode,
                 true,
                 _lcdMode);
             if (_subscribed)
@@ -566,7 +576,7 @@ namespace Tobii.Cx.Client {
 
         private void FireAudioChannelCompleted() {
             var args = new AudioChannelEventArgs(
-                PowerBoardEvent.AudioChannelCommandId,
+                PowerBoardEvent.PowerBoardEvent_AudioChannel,
                 true,
                 _audioChannel);
             if (_subscribed)
@@ -576,7 +586,7 @@ namespace Tobii.Cx.Client {
 
         private void FireBlueToothEnabledCompleted() {
             var args = new EnabledEventArgs(
-                PowerBoardEvent.BlueToothEnabledCommandId,
+                PowerBoardEvent.PowerBoardEvent_BlueTooth,
                 true,
                 _blueToothEnabled);
             if (_subscribed)
@@ -586,7 +596,7 @@ namespace Tobii.Cx.Client {
 
         private void FireGpsEnabledCompleted() {
             var args = new EnabledEventArgs(
-                PowerBoardEvent.GpsEnabledCommandId,
+                PowerBoardEvent.PowerBoardEvent_Gps,
                 true,
                 _gpsEnabled);
             if (_subscribed)
@@ -596,7 +606,7 @@ namespace Tobii.Cx.Client {
 
         private void FireTiraEnabledCompleted() {
             var args = new EnabledEventArgs(
-                PowerBoardEvent.TiraEnabledCommandId,
+                PowerBoardEvent.PowerBoardEvent_Tira,
                 true,
                 _tiraEnabled);
             if (_subscribed)
@@ -606,7 +616,7 @@ namespace Tobii.Cx.Client {
 
         private void FireJoystickEnabledCompleted() {
             var args = new EnabledEventArgs(
-                PowerBoardEvent.JoystickEnabledCommandId,
+                PowerBoardEvent.PowerBoardEvent_Joystick,
                 true,
                 _joystickEnabled);
             if (_subscribed)
@@ -616,7 +626,7 @@ namespace Tobii.Cx.Client {
 
         private void FireWLanRfEnabledCompleted() {
             var args = new WLanRfEnabledEventArgs(
-                PowerBoardEvent.WLanRfEnabledCommandId,
+                PowerBoardEvent.PowerBoardEvent_Wlan,
                 true,
                 _wLanEnabled);
             if (_subscribed)
@@ -626,7 +636,7 @@ namespace Tobii.Cx.Client {
 
         private void FirePowerSwithRouteCompleted() {
             var args = new PowerSwitchRoutingEventArgs(
-                PowerBoardEvent.PowerSwitchRouteCommandId,
+                PowerBoardEvent.PowerBoardEvent_PowerSwitchRouting,
                 true,
                 _pwrSwRouting);
             if (_subscribed)
@@ -636,7 +646,7 @@ namespace Tobii.Cx.Client {
 
         private void FireHeadPhoneOutputEnabledCompleted() {
             var args = new EnabledEventArgs(
-                PowerBoardEvent.HeadPhoneOutputEnabledCommandId,
+                PowerBoardEvent.PowerBoardEvent_Headphone,
                 true,
                 _headphoneOutputEnabled);
             if (_subscribed)
@@ -646,7 +656,7 @@ namespace Tobii.Cx.Client {
 
         private void FireLcdSuspendAllowedCompleted() {
             var args = new LcdSuspendAllowedEventArgs(
-                PowerBoardEvent.LcdSuspendAllowedCommandId,
+                PowerBoardEvent.PowerBoardEvent_LcdSuspendAllowed,
                 true,
                 _lcdSuspendAllowed);
             if (_subscribed)
@@ -656,7 +666,7 @@ namespace Tobii.Cx.Client {
 
         private void FireFanModeCompleted() {
             var args = new FanModeEventArgs(
-                PowerBoardEvent.FanModeCommandId,
+                PowerBoardEvent.PowerBoardEvent_FanMode,
                 true,
                 _fanMode);
             if (_subscribed)
@@ -666,7 +676,7 @@ namespace Tobii.Cx.Client {
 
         private void FireButtonBacklightCompleted() {
             var args = new EnabledEventArgs(
-                PowerBoardEvent.ButtonBacklightCommandId,
+                PowerBoardEvent.PowerBoardEvent_LightButton,
                 true,
                 _buttonBacklightEnabled);
             if (_subscribed)
@@ -676,7 +686,7 @@ namespace Tobii.Cx.Client {
 
         private void FireTouchScreenEnabledCompleted() {
             var args = new EnabledEventArgs(
-                PowerBoardEvent.TouchScreenEnabledCommandId,
+                PowerBoardEvent.PowerBoardEvent_TouchScreen,
                 true,
                 _touchScreenEnabled);
             if (_subscribed)
@@ -686,7 +696,7 @@ namespace Tobii.Cx.Client {
 
         private void FireTemperatureCompleted() {
             var args = new TemperatureEventArgs(
-                PowerBoardEvent.BoardTemperatureId,
+                PowerBoardEvent.PowerBoardEvent_Temperature,
                 true,
                 BoardTemperature,
                 ChassiTemperature);
@@ -697,7 +707,7 @@ namespace Tobii.Cx.Client {
 
         private void FireVoltage12VCompleted() {
             var args = new LevelEventArgs(
-                PowerBoardEvent.Ps12VId,
+                PowerBoardEvent.PowerBoardEvent_Voltage12V,
                 true,
                 VoltageLevel12V);
             if (_subscribed)
@@ -707,7 +717,7 @@ namespace Tobii.Cx.Client {
 
         private void FireVoltage5VCompleted() {
             var args = new LevelEventArgs(
-                PowerBoardEvent.Ps5VId,
+                PowerBoardEvent.PowerBoardEvent_Voltage5V,
                 true,
                 VoltageLevel5V);
             if (_subscribed)
@@ -717,7 +727,7 @@ namespace Tobii.Cx.Client {
 
         private void FireUnitTypeCompleted() {
             var args = new UnitTypeEventArgs(
-                PowerBoardEvent.UnitTypeId,
+                PowerBoardEvent.PowerBoardEvent_UnitType,
                 true,
                 DummyUnitType);
             if (_subscribed)
@@ -727,7 +737,7 @@ namespace Tobii.Cx.Client {
 
         private void FireFirmwareVersionCompleted() {
             var args = new TextEventArgs(
-                PowerBoardEvent.FwVersionId,
+                PowerBoardEvent.PowerBoardEvent_FwVersion,
                 FwVersion);
             if (_subscribed)
                 _callBack.TransmittEvent(args);
@@ -736,7 +746,7 @@ namespace Tobii.Cx.Client {
 
         private void FireSerialNumberCompleted() {
             var args = new TextEventArgs(
-                PowerBoardEvent.SerialNumberId,
+                PowerBoardEvent.PowerBoardEvent_SerialNumber,
                 SerialNumber);
 
             if (_subscribed)
@@ -746,7 +756,7 @@ namespace Tobii.Cx.Client {
 
         private void FireCurrentConsumptionCompleted() {
             var args = new LevelEventArgs(
-                PowerBoardEvent.CurrentConsumptionId,
+                PowerBoardEvent.PowerBoardEvent_CurrentConsumption,
                 true,
                 CurrentConsumption);
             if (_subscribed)
@@ -756,7 +766,7 @@ namespace Tobii.Cx.Client {
 
         private void FirePowerConsumptionCompleted() {
             var args = new LevelEventArgs(
-                PowerBoardEvent.PowerConsumptionId,
+                PowerBoardEvent.PowerBoardEvent_PowerConsumption,
                 true,
                 PowerConsumption);
             if (_subscribed)
@@ -766,7 +776,7 @@ namespace Tobii.Cx.Client {
 
         private void FireFanSpeedCompleted() {
             var args = new FanSpeedEventArgs(
-                PowerBoardEvent.FanSpeedId,
+                PowerBoardEvent.PowerBoardEvent_FanSpeed,
                 true,
                 FanSpeed);
             if (_subscribed)
@@ -776,7 +786,7 @@ namespace Tobii.Cx.Client {
 
         private void FireFlightModeEnabledCompleted() {
             var args = new EnabledEventArgs(
-                PowerBoardEvent.FlightModeEnabledCommandId,
+                PowerBoardEvent.PowerBoardEvent_FlightMode,
                 true,
                 _flightModeEnabled);
             if (_subscribed)
@@ -786,7 +796,7 @@ namespace Tobii.Cx.Client {
 
         private void FireGsmEnabledCompleted() {
             var args = new EnabledEventArgs(
-                PowerBoardEvent.GsmEnabledCommandId,
+                PowerBoardEvent.PowerBoardEvent_Gsm,
                 true,
                 _gsmEnabled);
             if (_subscribed)
@@ -796,7 +806,7 @@ namespace Tobii.Cx.Client {
 
         private void FireGsmIgniteCompleted() {
             var args = new EmptyEventArgs(
-               PowerBoardEvent.GsmIgniteCommandId,
+               PowerBoardEvent.PowerBoardEvent_GsmIgnite,
                true,
                "GSM,+");
             if (_subscribed)
@@ -806,7 +816,7 @@ namespace Tobii.Cx.Client {
 
         private void FireGsmKillCompleted() {
             var args = new EmptyEventArgs(
-               PowerBoardEvent.GsmKillCommandId,
+               PowerBoardEvent.PowerBoardEvent_GsmKill,
                true,
                "GSK,+");
             if (_subscribed)
@@ -816,7 +826,7 @@ namespace Tobii.Cx.Client {
 
         private void FireLightSensorCompleted() {
             var args = new LightSensorEventArgs(
-                PowerBoardEvent.LightSensorId,
+                PowerBoardEvent.PowerBoardEvent_LightSensor,
                 true,
                 333);
             if (_subscribed)
@@ -824,9 +834,9 @@ namespace Tobii.Cx.Client {
         }
 
 
-        private void FirePowerMeterCompleted() {
+        private void FirePowerMeterCompleted(PowerBoardEvent id) {
             var args = new LevelEventArgs(
-                PowerBoardEvent.PowerMeterId,
+                id,
                 true,
                 0);
             if (_subscribed)
@@ -836,7 +846,7 @@ namespace Tobii.Cx.Client {
 
         private void FireSupplyVoltageCompleted() {
             var args = new LevelEventArgs(
-                PowerBoardEvent.SupplyVoltageId,
+                PowerBoardEvent.PowerBoardEvent_SupplyVoltage,
                 true,
                 0);
             if (_subscribed)
@@ -846,9 +856,10 @@ namespace Tobii.Cx.Client {
 
         private void FireFanControlTemperatureCompleted() {
             var args = new FanControlTemperatureEventArgs(
-                PowerBoardEvent.FanControlTemperatureId,
+                PowerBoardEvent.PowerBoardEvent_FanControlTemperatures,
                 true,
-                45, 40);
+                _fanOnTemperaturePortable, _fanOffTemperaturePortable,
+                _fanOnTemperatureMounted, _fanOffTemperatureMounted);
             if (_subscribed)
                 _callBack.TransmittEvent(args);
         }
@@ -856,7 +867,7 @@ namespace Tobii.Cx.Client {
 
         private void FireAudioLoopbackActiveCompleted() {
             var args = new EnabledEventArgs(
-                PowerBoardEvent.AudioLoopbackActiveId, 
+                PowerBoardEvent.PowerBoardEvent_AudioLoopbackActive, 
                 true, 
                 _audioLoopbackActive);
             if (_subscribed)
@@ -866,7 +877,7 @@ namespace Tobii.Cx.Client {
 
         private void FireMountedModeAllowCompleted() {
             var args = new IntEventArgs(
-                PowerBoardEvent.MountedModeAllowId, true, _mountedModeAllow);
+                PowerBoardEvent.PowerBoardEvent_MountedModeAllow, true, _mountedModeAllow);
             if (_subscribed)
                 _callBack.TransmittEvent(args);
         }
@@ -874,7 +885,7 @@ namespace Tobii.Cx.Client {
 
         private void FireSpeakerOperationAllowCompleted() {
             var args = new IntEventArgs(
-                PowerBoardEvent.SpeakerOperationAllowId, true, _speakerOperationAllow);
+                PowerBoardEvent.PowerBoardEvent_SpeakerOperationAllow, true, _speakerOperationAllow);
             if (_subscribed)
                 _callBack.TransmittEvent(args);
         }
@@ -883,7 +894,7 @@ namespace Tobii.Cx.Client {
         private void FireThermalManagementModeCompleted()
         {
             var args = new ThermalManagementModeEventArgs(
-                PowerBoardEvent.ThermalManagementModeId, true, _thermalManagementMode);
+                PowerBoardEvent.PowerBoardEvent_ThermalManagementMode, true, _thermalManagementMode);
             if (_subscribed)
                 _callBack.TransmittEvent(args);
         }
@@ -891,7 +902,7 @@ namespace Tobii.Cx.Client {
 
         private void FireShutdownTemperatureLimitsCompleted() {
             var args =
-                new ShutdownTemperatureLimitsEventArgs(PowerBoardEvent.ShutdownTemperatureLimitsId, true,
+                new ShutdownTemperatureLimitsEventArgs(PowerBoardEvent.PowerBoardEvent_ShutdownTemperatureLimits, true,
                     PortableShutdownTemperatureLimit,
                     MountedShutdownTemperatureLimit);
             if (_subscribed)
@@ -902,7 +913,7 @@ namespace Tobii.Cx.Client {
         private void FireFanSlopeCompleted() 
         {
             var args = 
-                new FanSlopeEventArgs(PowerBoardEvent.FanSlopeId, true, PortableFanSlope, MountedFanSlope);
+                new FanSlopeEventArgs(PowerBoardEvent.PowerBoardEvent_FanSlope, true, PortableFanSlope, MountedFanSlope);
             if (_subscribed)
                 _callBack.TransmittEvent(args);
         }
@@ -911,7 +922,7 @@ namespace Tobii.Cx.Client {
         private void FireAudioInvertedCompleted()
         {
             var args =
-                new EnabledEventArgs(PowerBoardEvent.AudioInvertedId, true, _audioInverted);
+                new EnabledEventArgs(PowerBoardEvent.PowerBoardEvent_AudioInverted, true, _audioInverted);
             if (_subscribed)
                 _callBack.TransmittEvent(args);
         }
@@ -919,7 +930,7 @@ namespace Tobii.Cx.Client {
 
         private void FireExteralPowerEnabledCompleted()
         {
-            var args = new ExternalPowerEventArgs(PowerBoardEvent.ExternalPowerEnabledId, true, _externalPowerEnabled);
+            var args = new ExternalPowerEventArgs(PowerBoardEvent.PowerBoardEvent_ExternalPower, true, _externalPowerEnabled);
             if (_subscribed)
                 _callBack.TransmittEvent(args);
         }
@@ -927,14 +938,14 @@ namespace Tobii.Cx.Client {
 
         private void FireFirmwareUpgradeCompleted() {
             var args =
-                new IntEventArgs(PowerBoardEvent.FirmwareUpgradeId, true, 1);
+                new IntEventArgs(PowerBoardEvent.PowerBoardEvent_FirmwareUpgradeLine, true, 1);
             if (_subscribed)
                 _callBack.TransmittEvent(args);
         }
 
 
         public void FirmwareUpgrade(int linenumber, string content) {
-            FireCompletion(PowerBoardEvent.FirmwareUpgradeId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_FirmwareUpgradeLine);
         }
 
 
@@ -953,20 +964,23 @@ namespace Tobii.Cx.Client {
             int fanOffTemperaturePortable,
             int fanOnTemperatureMounted,
             int fanOffTemperatureMounted) {
-
-            FireCompletion(PowerBoardEvent.FanControlTemperatureId);
+            _fanOnTemperaturePortable = fanOnTemperaturePortable;
+            _fanOffTemperaturePortable = fanOffTemperaturePortable;
+            _fanOnTemperatureMounted = fanOnTemperatureMounted;
+            _fanOffTemperatureMounted = fanOffTemperatureMounted;
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_FanControlTemperatures);
         }
 
 
         public void SetThermalManagementMode(ThermalManagementMode mode) {
             _thermalManagementMode = mode;
-            FireCompletion(PowerBoardEvent.ThermalManagementModeId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_ThermalManagementMode);
         }
 
 
         private void PortableModeHighTemperatureTimeElapsedCompleted() {
             var args =
-                new IntEventArgs(PowerBoardEvent.PortableModeHighTemperatureTimeElapsedId, 
+                new IntEventArgs(PowerBoardEvent.PowerBoardEvent_PortableModeHighTemperatureTimeElapsed, 
                 true, _portableModeHighTemperatureTimeElapsed);
             if (_subscribed)
                 _callBack.TransmittEvent(args);
@@ -975,95 +989,95 @@ namespace Tobii.Cx.Client {
 
         public void SetPortableModeHighTemperatureElapsed(int seconds) {
             _portableModeHighTemperatureTimeElapsed = seconds;
-            FireCompletion(PowerBoardEvent.PortableModeHighTemperatureTimeElapsedId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_PortableModeHighTemperatureTimeElapsed);
         }
 
 
         public void SetAudioInverted(bool inverted) {
             _audioInverted = inverted;
-            FireCompletion(PowerBoardEvent.AudioInvertedId);
+            FireCompletion(PowerBoardEvent.PowerBoardEvent_AudioInverted);
         }
 
 
         private void CreateSettingsMap() {
             _settingsMap.Add(PowerBoardSetting.RgbLedLeftValue,
-                PowerBoardEvent.RgbLedValueCommandId);
+                PowerBoardEvent.PowerBoardEvent_LedA);
             _settingsMap.Add(PowerBoardSetting.RgbLedRightValue,
-                PowerBoardEvent.RgbLedValueCommandId);
+                PowerBoardEvent.PowerBoardEvent_LedB);
             _settingsMap.Add(PowerBoardSetting.LcdBacklightLevel,
-                PowerBoardEvent.LcdBacklightCommandId);
+                PowerBoardEvent.PowerBoardEvent_TuneBacklight);
             _settingsMap.Add(PowerBoardSetting.LcdBacklightLevelParameters,
-                PowerBoardEvent.LcdBacklightParametersCommandId);
+                PowerBoardEvent.PowerBoardEvent_TuneBacklightConfig);
             _settingsMap.Add(PowerBoardSetting.LcdMode,
-                PowerBoardEvent.LcdModeCommandId);
+                PowerBoardEvent.PowerBoardEvent_LcdMode);
             _settingsMap.Add(PowerBoardSetting.AudioChannel,
-                PowerBoardEvent.AudioChannelCommandId);
+                PowerBoardEvent.PowerBoardEvent_AudioChannel);
             _settingsMap.Add(PowerBoardSetting.BlueToothEnabled,
-                PowerBoardEvent.BlueToothEnabledCommandId);
+                PowerBoardEvent.PowerBoardEvent_BlueTooth);
             _settingsMap.Add(PowerBoardSetting.GpsEnabled,
-                PowerBoardEvent.GpsEnabledCommandId);
+                PowerBoardEvent.PowerBoardEvent_Gps);
             _settingsMap.Add(PowerBoardSetting.TiraEnabled,
-                PowerBoardEvent.TiraEnabledCommandId);
+                PowerBoardEvent.PowerBoardEvent_Tira);
             _settingsMap.Add(PowerBoardSetting.JoystickEnabled,
-                PowerBoardEvent.JoystickEnabledCommandId);
+                PowerBoardEvent.PowerBoardEvent_Joystick);
             _settingsMap.Add(PowerBoardSetting.WLanRfEnabled,
-                PowerBoardEvent.WLanRfEnabledCommandId);
+                PowerBoardEvent.PowerBoardEvent_Wlan);
             _settingsMap.Add(PowerBoardSetting.PowerSwitchRoute,
-                PowerBoardEvent.PowerSwitchRouteCommandId);
+                PowerBoardEvent.PowerBoardEvent_PowerSwitchRouting);
             _settingsMap.Add(PowerBoardSetting.HeadPhoneOutputEnabled,
-                PowerBoardEvent.HeadPhoneOutputEnabledCommandId);
+                PowerBoardEvent.PowerBoardEvent_Headphone);
             _settingsMap.Add(PowerBoardSetting.LcdSuspendAllowed,
-                PowerBoardEvent.LcdSuspendAllowedCommandId);
+                PowerBoardEvent.PowerBoardEvent_LcdSuspendAllowed);
             _settingsMap.Add(PowerBoardSetting.FanMode,
-                PowerBoardEvent.FanModeCommandId);
+                PowerBoardEvent.PowerBoardEvent_FanMode);
             _settingsMap.Add(PowerBoardSetting.ButtonBacklight,
-                PowerBoardEvent.ButtonBacklightCommandId);
+                PowerBoardEvent.PowerBoardEvent_LightButton);
             _settingsMap.Add(PowerBoardSetting.TouchScreenEnabled,
-                PowerBoardEvent.TouchScreenEnabledCommandId);
+                PowerBoardEvent.PowerBoardEvent_TouchScreen);
             _settingsMap.Add(PowerBoardSetting.BoardTemperature,
-                PowerBoardEvent.BoardTemperatureId);
+                PowerBoardEvent.PowerBoardEvent_Temperature);
             _settingsMap.Add(PowerBoardSetting.Ps12VLevel,
-                PowerBoardEvent.Ps12VId);
+                PowerBoardEvent.PowerBoardEvent_Voltage12V);
             _settingsMap.Add(PowerBoardSetting.Ps5VLevel,
-                PowerBoardEvent.Ps5VId);
+                PowerBoardEvent.PowerBoardEvent_Voltage5V);
             _settingsMap.Add(PowerBoardSetting.UnitType,
-                PowerBoardEvent.UnitTypeId);
+                PowerBoardEvent.PowerBoardEvent_UnitType);
             _settingsMap.Add(PowerBoardSetting.FirmwareVersion,
-                PowerBoardEvent.FwVersionId);
+                PowerBoardEvent.PowerBoardEvent_FwVersion);
             _settingsMap.Add(PowerBoardSetting.SerialNumber,
-                PowerBoardEvent.SerialNumberId);
+                PowerBoardEvent.PowerBoardEvent_SerialNumber);
             _settingsMap.Add(PowerBoardSetting.CurrentConsumption,
-                PowerBoardEvent.CurrentConsumptionId);
+                PowerBoardEvent.PowerBoardEvent_CurrentConsumption);
             _settingsMap.Add(PowerBoardSetting.PowerConsumption,
-                PowerBoardEvent.PowerConsumptionId);
+                PowerBoardEvent.PowerBoardEvent_PowerConsumption);
             _settingsMap.Add(PowerBoardSetting.FanSpeed,
-                PowerBoardEvent.FanSpeedId);
+                PowerBoardEvent.PowerBoardEvent_FanSpeed);
             _settingsMap.Add(PowerBoardSetting.LightSensor,
-                PowerBoardEvent.LightSensorId);
+                PowerBoardEvent.PowerBoardEvent_LightSensor);
             _settingsMap.Add(PowerBoardSetting.PowerMeter,
-                PowerBoardEvent.PowerMeterId);
+                PowerBoardEvent.PowerBoardEvent_PowerMeter);
             _settingsMap.Add(PowerBoardSetting.SupplyVoltage,
-                PowerBoardEvent.SupplyVoltageId);
+                PowerBoardEvent.PowerBoardEvent_SupplyVoltage);
             _settingsMap.Add(PowerBoardSetting.PowerButtonSenseEnabled,
                 PowerBoardEvent.PowerButtonSenseEnabledId);
             _settingsMap.Add(PowerBoardSetting.ExternalPowerEnabled,
-                PowerBoardEvent.ExternalPowerEnabledId);
+                PowerBoardEvent.PowerBoardEvent_ExternalPower);
             _settingsMap.Add(PowerBoardSetting.FanControlTemperature,
-                PowerBoardEvent.FanControlTemperatureId);
+                PowerBoardEvent.PowerBoardEvent_FanControlTemperatures);
             _settingsMap.Add(PowerBoardSetting.ThermalManagementMode,
-                PowerBoardEvent.ThermalManagementModeId);
+                PowerBoardEvent.PowerBoardEvent_ThermalManagementMode);
             _settingsMap.Add(PowerBoardSetting.MountedModeAllow,
-                PowerBoardEvent.MountedModeAllowId);
+                PowerBoardEvent.PowerBoardEvent_MountedModeAllow);
             _settingsMap.Add(PowerBoardSetting.SpeakerOperationAllow,
-                PowerBoardEvent.SpeakerOperationAllowId);
+                PowerBoardEvent.PowerBoardEvent_SpeakerOperationAllow);
             _settingsMap.Add(PowerBoardSetting.ShutdownTemperatureLimits,
-                PowerBoardEvent.ShutdownTemperatureLimitsId);
+                PowerBoardEvent.PowerBoardEvent_ShutdownTemperatureLimits);
             _settingsMap.Add(PowerBoardSetting.FanSlope,
-                PowerBoardEvent.FanSlopeId);
+                PowerBoardEvent.PowerBoardEvent_FanSlope);
             _settingsMap.Add(PowerBoardSetting.AudioInverted,
-                PowerBoardEvent.AudioInvertedId);
+                PowerBoardEvent.PowerBoardEvent_AudioInverted);
             _settingsMap.Add(PowerBoardSetting.PortableModeHighTemperatureTimeElapsed,
-                PowerBoardEvent.PortableModeHighTemperatureTimeElapsedId);
+                PowerBoardEvent.PowerBoardEvent_PortableModeHighTemperatureTimeElapsed);
 
         }
     }

@@ -390,7 +390,7 @@ namespace Tobii.Cx.Client
           (LicHardwareFlags[])Enum.GetValues(typeof(LicHardwareFlags));
         foreach (LicHardwareFlags hw in all)
         {
-          if (((int)_licensedDevices & (int)hw) == 0)
+          if (hw != LicHardwareFlags.LicenseHardware_None && ((int)_licensedDevices & (int)hw) == 0)
           {
             retVal = false;
             break;

@@ -139,10 +139,6 @@ namespace Tobii.Cx.Client.Server {
         void EndFirmwareUpgrade();
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
-    public interface ICxPowerBoardApiCallback {
-    }
-    
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
     public class CxPowerBoardApiClient : Tobii.Cx.Client.ClientUtilities.DuplexClientBase<ICxPowerBoardApi>, ICxPowerBoardApi {

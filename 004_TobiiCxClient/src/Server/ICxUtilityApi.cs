@@ -22,10 +22,6 @@ namespace Tobii.Cx.Client.Server {
         void UnSubscribe();
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
-    public interface ICxUtilityApiCallback {
-    }
-    
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
     public class CxUtilityApiClient : Tobii.Cx.Client.ClientUtilities.DuplexClientBase<ICxUtilityApi>, ICxUtilityApi {

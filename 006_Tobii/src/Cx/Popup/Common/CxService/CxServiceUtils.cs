@@ -6,7 +6,6 @@ using System.ServiceProcess;
 using System.Threading;
 using Tobii.Cx.Client;
 using Tobii.Cx.Common;
-using Tobii.Cx.Popup.Common.Logging;
 using Tobii.Cx.Popup.Common.Utilities;
 
 #endregion
