@@ -60,7 +60,7 @@ namespace Tobii.Cx.Client.ClientUtilities
         /// <returns>The binding or null if the binding was not found</returns>
         public Binding GetBinding(string bindingName)
         {
-            BindingCollectionElement bindingElement = _serviceModel.Bindings[bindingName];
+            BindingCollectionElement bindingElement = _serviceModel.Bindings.BindingCollections.Find(collection => collection.BindingName == bindingName);
             if (bindingElement != null)
             {
                 return (Binding)Activator.CreateInstance(bindingElement.BindingType);
