@@ -131,16 +131,12 @@ namespace Tobii.Cx.Common.Events
     }
 
     [DataContract]
-    public class WLanRfEnabledEventArgs : PowerBoardEventArgs
+    public class WLanRfEnabledEventArgs : EnabledEventArgs
     {
         public WLanRfEnabledEventArgs(PowerBoardEvent id, bool success, bool enabled)
-            : base(id, success)
+            : base(id, success, enabled)
         {
-            Enabled = enabled;
         }
-
-        [DataMember]
-        public bool Enabled { get; private set; }
     }
 
     [DataContract]
