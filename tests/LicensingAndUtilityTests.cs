@@ -24,14 +24,13 @@ namespace Cx.Tests
             Assert.True(UtilityApi.UseServerDummy);
             int licences = _licensing.GetLicenseData().Count;
             Assert.True(licences >= 2);
-            using (ManualResetEventSlim changed = new ManualResetEventSlim())
-            {
-                _licensing.Subscribe((sender, e) => changed.Set());
+            // The subscription stays with the singleton, so the event it sets is not disposed.
+            ManualResetEventSlim changed = new ManualResetEventSlim();
+            _licensing.Subscribe((sender, e) => changed.Set());
 
-                Assert.True(_licensing.AddLicense("AAAAA-BBBBB-CCCCC-DDDDD"));
+            Assert.True(_licensing.AddLicense("AAAAA-BBBBB-CCCCC-DDDDD"));
 
-                Assert.True(changed.Wait(TimeLimit));
-            }
+            Assert.True(changed.Wait(TimeLimit));
             Assert.Equal(licences + 1, _licensing.GetLicenseData().Count);
             Assert.Contains(_licensing.GetLicenseData(), data => data.licenseCode == "AAAAA-BBBBB-CCCCC-DDDDD");
             Assert.True(_licensing.AllDevicesEnabled);
