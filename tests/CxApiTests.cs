@@ -69,8 +69,7 @@ namespace Cx.Tests
             AssertAnnounced("ThermalManagementMode", () => _api.ThermalManagementMode = ThermalManagementMode.Silent, () => _api.ThermalManagementMode == ThermalManagementMode.Silent);
             AssertAnnounced("MountedModeAllow", () => _api.SetMountedModeAllow(3, false), () => _api.MountedModeAllow == 3);
             AssertAnnounced("SpeakerOperationAllow", () => _api.SetSpeakerOperationAllow(2, true), () => _api.SpeakerOperationAllow == 2);
-            _api.AudioLoopbackActive = true;
-            Assert.True(_api.AudioLoopbackActive);
+            AssertAnnounced("AudioLoopbackActive", () => _api.AudioLoopbackActive = true, () => _api.AudioLoopbackActive);
         }
 
         [Fact]
@@ -185,9 +184,9 @@ namespace Cx.Tests
         {
             ConnectToDummy();
             _api.BeginFirmwareUpgrade();
-            AssertAnnounced("FirmwareUpgradeLineCompleted", () => _api.FirmwareUpgrade(1, ":10000000"), () => _api.FirmwareUpgradeLineCompleted != null);
+            AssertAnnounced("FirmwareUpgradeLineCompleted", () => _api.FirmwareUpgrade(2, ":10001000"), () => _api.FirmwareUpgradeLineCompleted?.LineNumber == 2);
             Assert.True(_api.FirmwareUpgradeLineCompleted.Success);
-            Assert.Equal(1, _api.FirmwareUpgradeLineCompleted.LineNumber);
+            AssertAnnounced("FirmwareUpgradeLineCompleted", () => _api.FirmwareUpgrade(3, ":00000001FF"), () => _api.FirmwareUpgradeLineCompleted?.LineNumber == 3);
             _api.EndFirmwareUpgrade();
         }
 

@@ -68,6 +68,7 @@ namespace Tobii.Cx.Client {
 
 
         private int _portableModeHighTemperatureTimeElapsed;
+        private int _firmwareUpgradeLine;
 
  
         private readonly Dictionary<PowerBoardSetting, PowerBoardEvent> _settingsMap =
@@ -296,7 +297,10 @@ namespace Tobii.Cx.Client {
 
         public bool AudioLoopbackActive {
             get { return _audioLoopbackActive; }
-            set { _audioLoopbackActive = value; }
+            set {
+                _audioLoopbackActive = value;
+                FireCompletion(PowerBoardEvent.PowerBoardEvent_AudioLoopbackActive);
+            }
         }
 
 
@@ -938,13 +942,14 @@ namespace Tobii.Cx.Client {
 
         private void FireFirmwareUpgradeCompleted() {
             var args =
-                new IntEventArgs(PowerBoardEvent.PowerBoardEvent_FirmwareUpgradeLine, true, 1);
+                new IntEventArgs(PowerBoardEvent.PowerBoardEvent_FirmwareUpgradeLine, true, _firmwareUpgradeLine);
             if (_subscribed)
                 _callBack.TransmittEvent(args);
         }
 
 
         public void FirmwareUpgrade(int linenumber, string content) {
+            _firmwareUpgradeLine = linenumber;
             FireCompletion(PowerBoardEvent.PowerBoardEvent_FirmwareUpgradeLine);
         }
 
