@@ -316,11 +316,21 @@ namespace Tobii.Cx.Client
             throw;
         }
 
-        foreach (var service in serviceControllers)
+        try
         {
-          if (service.ServiceName == CxServiceName)
+          foreach (var service in serviceControllers)
           {
-            return service.Status;
+            if (service.ServiceName == CxServiceName)
+            {
+              return service.Status;
+            }
+          }
+        }
+        finally
+        {
+          foreach (var service in serviceControllers)
+          {
+            service.Dispose();
           }
         }
         // A missing service is reported the same way as a stopped one, so callers cannot tell the

@@ -94,6 +94,13 @@ namespace Tobii.Cx.Client
                 FireInfoMessageEvent("Cx_Client_powerBoardApi_NoConnection", "No connection to hardware service.", InfoSeverity.Error);
                 Log.Fatal("Connect to hardware service failure", exception);
             }
+            catch (Exception)
+            {
+                (_powerboardService as IDisposable)?.Dispose();
+                _powerboardService = null;
+                _serverEventSubscriptions = 0;
+                throw;
+            }
             return IsConnected;
         }
         #endregion
@@ -125,6 +132,7 @@ namespace Tobii.Cx.Client
                         Log.Error("Error while disconnecting.", exception);
                     }
                 }
+                (_powerboardService as IDisposable)?.Dispose();
                 _powerboardService = null;
                 _serverEventSubscriptions = 0;
             }
@@ -1009,6 +1017,7 @@ namespace Tobii.Cx.Client
             {
                 _powerboardService.UnSubscribe();
             }
+            (_powerboardService as IDisposable)?.Dispose();
             _powerboardService = null;
         }
 

@@ -21,7 +21,6 @@ namespace Tobii.Cx.Client
 
         static UtilityApi()
         {
-            _instance = new UtilityApi();
             // Set to True if you want to run a "dummy" service, i.e. not using the server in development
             // Use environment variable to be able to change even in release version for better deployment testing.
             String serverDummyEnvironmentVariable = System.Environment.GetEnvironmentVariable("CX_SERVER_DUMMY");
@@ -31,6 +30,7 @@ namespace Tobii.Cx.Client
                 // Warn if Dummy is used, i.e. no messages to/from server and no server log.
                 Log.Warn(string.Format("C-Series Server - DUMMY IN USE (environment variable CX_SERVER_DUMMY is set)."));
             }
+            _instance = new UtilityApi();
         }
         /// <summary>
         /// Specifies if the dummy service is used or not.
@@ -114,10 +114,12 @@ namespace Tobii.Cx.Client
                     }
                 }
             }
-            catch (IOException e)
+            catch (Exception e)
             {
                 Log.Error("Connect to utility service failed.", e);
+                (_utilityService as IDisposable)?.Dispose();
                 _utilityService = null;
+                _serverEventSubscriptions = 0;
                 throw;
             }
             return IsConnected;
@@ -143,6 +145,7 @@ namespace Tobii.Cx.Client
                         Log.Error("UtilityApi.Disconnect, UnSubscribe error.", e);
                     }
                 }
+                (_utilityService as IDisposable)?.Dispose();
                 _utilityService = null;
                 _serverEventSubscriptions = 0;
             }

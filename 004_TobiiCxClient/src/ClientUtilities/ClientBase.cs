@@ -50,6 +50,10 @@ namespace Tobii.Cx.Client.ClientUtilities
         {
             if (_channel == null || ((ICommunicationObject)_channel).State == CommunicationState.Faulted)
             {
+                if (_channel != null)
+                {
+                    ((ICommunicationObject)_channel).Abort();
+                }
                 _channel = CreateChannel();
             }
         }
@@ -59,11 +63,12 @@ namespace Tobii.Cx.Client.ClientUtilities
             return _channelFactory.CreateChannel();
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             if (_disposed)
                 return;
             _disposed = true;
+            CloseOrAbort(_channelFactory);
             if (_channel == null) return;
             try
             {
@@ -74,6 +79,18 @@ namespace Tobii.Cx.Client.ClientUtilities
                 // ignored
             }
             _channel = null;
+        }
+
+        protected static void CloseOrAbort(ICommunicationObject communicationObject)
+        {
+            try
+            {
+                communicationObject.Close();
+            }
+            catch
+            {
+                communicationObject.Abort();
+            }
         }
     }
 }

@@ -36,5 +36,14 @@ namespace Tobii.Cx.Client.ClientUtilities
 
             return _channelFactory.CreateChannel();
         }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            if (_channelFactory != null)
+            {
+                CloseOrAbort(_channelFactory);
+            }
+        }
     }
 }

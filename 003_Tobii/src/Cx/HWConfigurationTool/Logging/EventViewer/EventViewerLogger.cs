@@ -55,31 +55,31 @@ namespace Tobii.Cx.HWConfigurationTool.Logging.EventViewer
 
         public void Debug(object message, Exception e)
 		{
-            String str = GetFormatLogEntry((string) message, e);
+            String str = GetFormatLogEntry(Convert.ToString(message), e);
             _eventLog.WriteEntry(str, EventLogEntryType.Information);
 		}
 
 		public void Info(object message, Exception e)
 		{
-            String str = GetFormatLogEntry((string)message, e);
+            String str = GetFormatLogEntry(Convert.ToString(message), e);
             _eventLog.WriteEntry(str, EventLogEntryType.Information);
 		}
 
 		public void Warn(object message, Exception e)
 		{
-            String str = GetFormatLogEntry((string)message, e);
+            String str = GetFormatLogEntry(Convert.ToString(message), e);
             _eventLog.WriteEntry(str, EventLogEntryType.Warning);
 		}
 
 		public void Error(object message, Exception e)
 		{
-			String str = GetFormatLogEntry((string) message, e);
+			String str = GetFormatLogEntry(Convert.ToString(message), e);
 			_eventLog.WriteEntry(str,EventLogEntryType.Error);
 		}
 
 		public void Fatal(object message, Exception e)
 		{
-			String str = GetFormatLogEntry((string) message, e);
+			String str = GetFormatLogEntry(Convert.ToString(message), e);
 			_eventLog.WriteEntry(str, EventLogEntryType.Error);
 		}
 

@@ -144,6 +144,7 @@ namespace Tobii.Cx.Popup.Common.CxService
             finally
             {
                 Disconnect();
+                CxApi.Instance.PropertyChanged -= CxApiPropertyChanged;
             }
 
             return serialNumber;
