@@ -17,7 +17,6 @@ using System.ServiceProcess;
 using System.Text.RegularExpressions;
 using Tobii.Cx.Common;
 using Tobii.Cx.Common.Events;
-using CxServiceController = System.ServiceProcess.ServiceController;
 
 namespace Tobii.Cx.Client
 {
@@ -228,10 +227,7 @@ namespace Tobii.Cx.Client
     {
       get
       {
-        bool ret = false;
-        if (_proxy != null)
-          ret = _proxy.IsConnected;
-        return ret;
+        return _proxy != null && _proxy.IsConnected;
       }
     }
 
@@ -245,7 +241,7 @@ namespace Tobii.Cx.Client
       {
         if (!_serviceInstalledChecked)
         {
-          foreach (var service in CxServiceController.GetServices())
+          foreach (var service in ServiceController.GetServices())
           {
             if (service.ServiceName == CxServiceName)
             {
@@ -265,7 +261,7 @@ namespace Tobii.Cx.Client
     {
       try
       {
-        using (var serviceController = new CxServiceController(CxServiceName))
+        using (var serviceController = new ServiceController(CxServiceName))
         {
           TimeSpan timeout = TimeSpan.FromMilliseconds(timeoutMilliseconds);
           // ServiceController.Start throws if the service is missing or cannot start; that case,
@@ -298,10 +294,10 @@ namespace Tobii.Cx.Client
           return ServiceControllerStatus.Running;
         }
 
-        var serviceControllers = new CxServiceController[] { };
+        var serviceControllers = new ServiceController[] { };
         try
         {
-          serviceControllers = CxServiceController.GetServices();
+          serviceControllers = ServiceController.GetServices();
         }
         catch (System.ComponentModel.Win32Exception e)
         {
@@ -351,8 +347,7 @@ namespace Tobii.Cx.Client
       {
         // The file name comes from the executing assembly's name, so an assembly named Foo gives
         // Foo.dll.config inside AppDataFolder.
-        string filename = Path.Combine(AppDataFolder, Assembly.GetExecutingAssembly().GetName().Name + ".dll.config");
-        return filename;
+        return Path.Combine(AppDataFolder, Assembly.GetExecutingAssembly().GetName().Name + ".dll.config");
       }
     }
 
@@ -1568,7 +1563,7 @@ namespace Tobii.Cx.Client
               HandleWLanRfEnabledCompleted((WLanRfEnabledEventArgs)e);
               break;
             case PowerBoardEvent.PowerBoardEvent_PowerSwitchRouting:
-              HandlePowerSwithRouteCompleted((PowerSwitchRoutingEventArgs)e);
+              HandlePowerSwitchRouteCompleted((PowerSwitchRoutingEventArgs)e);
               break;
             case PowerBoardEvent.PowerBoardEvent_Headphone:
               HandleHeadPhoneOutputEnabledCompleted((EnabledEventArgs)e);
@@ -1611,7 +1606,7 @@ namespace Tobii.Cx.Client
               break;
             case PowerBoardEvent.PowerBoardEvent_FanSpeed:
               HandleFanSpeedCompleted((FanSpeedEventArgs)e);
-              break; ;
+              break;
             case PowerBoardEvent.PowerBoardEvent_LightSensor:
               HandleLightSensorCompleted((LightSensorEventArgs)e);
               break;
@@ -1825,7 +1820,7 @@ namespace Tobii.Cx.Client
     /// <summary>
     /// Splits the routing mask into its four bits and updates each mirrored bool separately.
     /// </summary>
-    private void HandlePowerSwithRouteCompleted(PowerSwitchRoutingEventArgs e)
+    private void HandlePowerSwitchRouteCompleted(PowerSwitchRoutingEventArgs e)
     {
       var switch1on = (e.Routing & PowerSwitchRouting.Switch1AsOn) > 0;
       var switch1Off = (e.Routing & PowerSwitchRouting.Switch1AsOff) > 0;
