@@ -4,7 +4,6 @@ namespace Tobii.Cx.Client {
     using Tobii.Cx.Common.Events;
     using System;
     using System.Collections.Generic;
-    using Common;
 
 
 
@@ -372,7 +371,7 @@ namespace Tobii.Cx.Client {
                         break;
 
                     case PowerBoardEvent.PowerBoardEvent_PowerSwitchRouting:
-                        FirePowerSwithRouteCompleted();
+                        FirePowerSwitchRouteCompleted();
                         break;
 
                     case PowerBoardEvent.PowerBoardEvent_Headphone:
@@ -477,7 +476,7 @@ namespace Tobii.Cx.Client {
                         break;
 
                     case PowerBoardEvent.PowerBoardEvent_PortableModeHighTemperatureTimeElapsed:
-                        PortableModeHighTemperatureTimeElapsedCompleted();
+                        FirePortableModeHighTemperatureTimeElapsedCompleted();
                         break;
 
                     case PowerBoardEvent.PowerBoardEvent_GsmIgnite:
@@ -489,7 +488,7 @@ namespace Tobii.Cx.Client {
                         break;
 
                     case PowerBoardEvent.PowerBoardEvent_ExternalPower:
-                        FireExteralPowerEnabledCompleted();
+                        FireExternalPowerEnabledCompleted();
                         break;
 
                     case PowerBoardEvent.PowerBoardEvent_FirmwareUpgradeLine:
@@ -638,7 +637,7 @@ namespace Tobii.Cx.Client {
         }
 
 
-        private void FirePowerSwithRouteCompleted() {
+        private void FirePowerSwitchRouteCompleted() {
             var args = new PowerSwitchRoutingEventArgs(
                 PowerBoardEvent.PowerBoardEvent_PowerSwitchRouting,
                 true,
@@ -932,7 +931,7 @@ namespace Tobii.Cx.Client {
         }
 
 
-        private void FireExteralPowerEnabledCompleted()
+        private void FireExternalPowerEnabledCompleted()
         {
             var args = new ExternalPowerEventArgs(PowerBoardEvent.PowerBoardEvent_ExternalPower, true, _externalPowerEnabled);
             if (_subscribed)
@@ -983,7 +982,7 @@ namespace Tobii.Cx.Client {
         }
 
 
-        private void PortableModeHighTemperatureTimeElapsedCompleted() {
+        private void FirePortableModeHighTemperatureTimeElapsedCompleted() {
             var args =
                 new IntEventArgs(PowerBoardEvent.PowerBoardEvent_PortableModeHighTemperatureTimeElapsed, 
                 true, _portableModeHighTemperatureTimeElapsed);
