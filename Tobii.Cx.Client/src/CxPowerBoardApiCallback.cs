@@ -73,12 +73,10 @@ namespace Tobii.Cx.Client
     /// <returns>True if any subscription, otherwise false.</returns>
     public bool AnySubscriptions()
     {
-      bool retVal = false;
       lock (this)
       {
-        retVal = !EventListenerPool.IsEmpty;
+        return !EventListenerPool.IsEmpty;
       }
-      return retVal;
     }
     public void TransmittEvent(PowerBoardEventArgs eventToTransmitt)
     {

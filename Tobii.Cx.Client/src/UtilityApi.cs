@@ -4,9 +4,6 @@ using System.ServiceModel;
 using Tobii.Cx.Client.ClientUtilities;
 using Tobii.Cx.Client.Server;
 using Tobii.Cx.Common;
-using System.Security.AccessControl;
-using System.Security.Principal;
-using System.Linq;
 
 namespace Tobii.Cx.Client
 {
@@ -28,7 +25,7 @@ namespace Tobii.Cx.Client
             if (_useServerDummy)
             {
                 // Warn if Dummy is used, i.e. no messages to/from server and no server log.
-                Log.Warn(string.Format("C-Series Server - DUMMY IN USE (environment variable CX_SERVER_DUMMY is set)."));
+                Log.Warn("C-Series Server - DUMMY IN USE (environment variable CX_SERVER_DUMMY is set).");
             }
             _instance = new UtilityApi();
         }
