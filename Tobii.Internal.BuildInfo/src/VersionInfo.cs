@@ -1,5 +1,3 @@
-#region VersionInfo.cs
-using System;
 using System.Globalization;
 
 namespace Tobii.Internal.BuildInfo
@@ -23,7 +21,7 @@ namespace Tobii.Internal.BuildInfo
 
         public static string BuildNumber
         {
-            get { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}.{1}.{2}", Major, Minor, Release); }
+            get { return string.Format(CultureInfo.InvariantCulture, "{0}.{1}.{2}", Major, Minor, Release); }
         }
         public static string AssemblyVersion
         {
@@ -31,7 +29,7 @@ namespace Tobii.Internal.BuildInfo
         }
         public static string FullBuildNumber
         {
-            get { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}.{1}", BuildNumber, Build); }
+            get { return string.Format(CultureInfo.InvariantCulture, "{0}.{1}", BuildNumber, Build); }
         }
         public static bool IsDeveloperBuild
         {
@@ -44,4 +42,3 @@ namespace Tobii.Internal.BuildInfo
         }
     }
 }
-#endregion

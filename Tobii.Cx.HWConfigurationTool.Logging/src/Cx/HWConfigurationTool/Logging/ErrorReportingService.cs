@@ -207,7 +207,7 @@ namespace Tobii.Cx.HWConfigurationTool.Logging
 
         private bool IsLogLevelEnabled(LogLevel level)
         {
-            return (int)_logLevel >= (int)level;
+            return _logLevel >= level;
         }
 
         #region IDisposable Members

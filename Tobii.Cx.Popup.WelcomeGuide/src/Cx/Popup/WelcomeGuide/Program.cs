@@ -1,5 +1,4 @@
 using System;
-using Microsoft.VisualBasic.ApplicationServices;
 
 namespace Tobii.Cx.Popup.WelcomeGuide
 {
@@ -10,8 +9,7 @@ namespace Tobii.Cx.Popup.WelcomeGuide
         {
             System.Threading.Thread.CurrentThread.Name = "WelcomeGuide_STAThread";
 
-            ApplicationSingleInstanceContext program = new ApplicationSingleInstanceContext();
-            program.Run(args);
+            new ApplicationSingleInstanceContext().Run(args);
         }
     }
-};
+}

@@ -84,13 +84,13 @@ namespace Tobii.Cx.Popup.Common.CxService
 
         private static void ConnectCxApi(IList<PowerBoardSetting> settings, int connectionAttempt, int sleepBetweenConnectionAttempts)
         {
-                if (connectionAttempt > MaxConnectionAttempts)
-                {
-                    Log.Warn("Failed to connect to CxApi, no more attempts will be done.");
-                    return;
-                }
+            if (connectionAttempt > MaxConnectionAttempts)
+            {
+                Log.Warn("Failed to connect to CxApi, no more attempts will be done.");
+                return;
+            }
 
-                Log.InfoFormat("Connecting to CxApi, attempt {0}.", connectionAttempt);
+            Log.InfoFormat("Connecting to CxApi, attempt {0}.", connectionAttempt);
 
             try
             {
